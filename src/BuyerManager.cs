@@ -167,6 +167,7 @@ public class BuyerManager : MonoBehaviour {
 
     public void BuyMoney(int id)
     {
+        buyId = id;
         ShopWindow.instance.purchaser.BuyProductID(Dordevel.Purchasing.Purchases.list[MoneyList.GetId(id)].title);
     }
 
