@@ -96,14 +96,14 @@ public class BuyerManager : MonoBehaviour {
 
     public bool BuyWeapon(int weapon)
     {
-        bool premium = WeaponList.isPremuim(weapon);
+        bool premium = WeaponList.isPremium(weapon);
         int price = WeaponList.GetPrice(weapon);
 
         if(premium)
         {
             if (CheckMoney(PlayerInfo.Param.PremiumMoney, price))
             {
-                    PlayerInfo.SetWeaponAmmo( WeaponList.GeCurrentWeapon(weapon), WeaponList.GetMenuCount(weapon));
+                    PlayerInfo.SetWeaponAmmo( WeaponList.GetCurrentWeapon(weapon), WeaponList.GetMenuCount(weapon));
 
                 return true;
             }
@@ -134,7 +134,7 @@ public class BuyerManager : MonoBehaviour {
         {
             if (CheckMoney(PlayerInfo.Param.Money, price))
             {
-                    PlayerInfo.SetWeaponAmmo(WeaponList.GeCurrentWeapon(weapon), WeaponList.GetMenuCount(weapon));
+                    PlayerInfo.SetWeaponAmmo(WeaponList.GetCurrentWeapon(weapon), WeaponList.GetMenuCount(weapon));
 
                 return true;
             }

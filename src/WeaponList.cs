@@ -9,11 +9,11 @@ public static class WeaponList
         (1, 50, 120, true),
     };
 
-    public static bool isPremuim(int n) { return menu[n].premium; }
+    public static bool isPremium(int n) { return menu[n].premium; }
 
     public static int GetPrice(int n) { return menu[n].price; }
 
-    public static int GeCurrentWeapon(int n) { return menu[n].weapon; }
+    public static int GetCurrentWeapon(int n) { return menu[n].weapon; }
 
     public static int GetMenuCount(int n) { return menu[n].count; }
 }
