@@ -196,12 +196,11 @@ namespace Dordevel.Purchasing
 
                     Analytics.Transaction(args.purchasedProduct.definition.id, args.purchasedProduct.metadata.localizedPrice, args.purchasedProduct.metadata.isoCurrencyCode, args.purchasedProduct.receipt, null);
 
-                    string eventKey = "Purchase";
                     Dictionary<string, object> parameters = new Dictionary<string, object>();
                     parameters.Add("Item", args.purchasedProduct.definition.id);
                     parameters.Add("Price", args.purchasedProduct.metadata.localizedPrice);
                     parameters.Add("Currency", args.purchasedProduct.metadata.isoCurrencyCode);
-                    Analytics.LogEvent(eventKey, parameters);
+                    Analytics.LogEvent("Purchase", parameters);
 
                     p.Success();
                     ShopWindow.InvalidateViews();
